@@ -1,5 +1,4 @@
-// The start: plays Unity's part and no more. It loads SampleScene, runs the frames and takes typed
-// commands, one a line, printing after each what the screen shows.
+// The start, in Unity's place: loads SampleScene, runs the frames and takes typed commands.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -41,7 +40,7 @@ public static class Game
             Input.key = key;
             Engine.Frame();
         }
-        else if (word.Length == 2 && word[0] == "wait" && float.TryParse(word[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
+        else if (word.Length == 2 && word[0] == "wait" && double.TryParse(word[1], CultureInfo.InvariantCulture, out var seconds))
         {
             for (int n = (int)Math.Round(seconds / Time.deltaTime); n > 0; n--) Engine.Frame();
         }
@@ -54,7 +53,7 @@ public static class Game
         {
             // A UI button: the touch lands in one frame, its click calls the method, and a frame follows.
             Run("tap");
-            method.Invoke(UnityEngine.Object.FindObjectOfType(type), null);
+            method.Invoke(Engine.scene.Select(g => g.GetComponent<MonoBehaviour>()).First(type.IsInstanceOfType), null);
             Engine.Frame();
         }
         else return "unknown command: " + command;

@@ -1,5 +1,4 @@
-// Builds SampleScene as the Unity editor would load it: its objects, their components and every public
-// field. Art is a blank placeholder: nothing is drawn. Script holders are tagged GameController.
+// SampleScene as the editor builds it, every public field set; script holders are tagged GameController.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,18 +8,17 @@ public static class SampleScene
     {
         new GameObject("background").AddComponent<BGScroll>();
         var scenes = new GameObject[4];
-        for (int i = 0; i < 4; i++) scenes[i] = Hidden(new GameObject("background " + (i + 1)));
-        var music = new GameObject("music") { tag = "Finish" }.AddComponent<AudioSource>();
-        music.Play();
+        for (int i = 0; i < 4; i++) scenes[i] = Obj("background " + (i + 1), false);
+        new GameObject("music") { tag = "Finish" }.AddComponent<AudioSource>().Play();
 
         var menu = Script<MenuControl>();
         menu.maxScoreTX = Label("menu", true);
         menu.mainMenuPanel = menu.maxScoreTX.gameObject;
-        menu.infoPanel = Hidden(new GameObject("info"));
+        menu.infoPanel = Obj("info", false);
         menu.settings = new GameObject("settings");
         menu.musicControl = new GameObject("music control");
         menu.musicOnButton = new GameObject("music on button");
-        menu.musicOffButton = Hidden(new GameObject("music off button"));
+        menu.musicOffButton = Obj("music off button", false);
         var game = Script<GameControl>();
         game.scenes = scenes;
         game.scoreText = Label("score", false);
@@ -43,37 +41,29 @@ public static class SampleScene
 
         var sound = Script<SoundControl>();
         sound.gameObject.AddComponent<AudioSource>();
-        sound.slide = Clip("slide");
-        sound.click = Clip("click");
-        sound.jump = Clip("jump");
-        sound.hit = Clip("hit");
-        sound.hit2 = Clip("hit2");
-        sound.go = Clip("go");
+        foreach (var clip in typeof(SoundControl).GetFields())
+            if (clip.FieldType == typeof(AudioClip)) clip.SetValue(sound, new AudioClip { name = clip.Name });
         var rocks = Script<Rocks>();
         rocks.aRockUp = Scrolling("rock row A up", 10);
         rocks.aRockDown = Scrolling("rock row A down", 15);
         rocks.bRockUp = Scrolling("rock row B up", 12);
         rocks.bRockDown = Scrolling("rock row B down", 17);
         var leaderboard = Script<Leaderboard>();
-        leaderboard.connectionFailed = Hidden(new GameObject("connection failed"));
-        leaderboard.loading = Hidden(new GameObject("loading"));
+        leaderboard.connectionFailed = Obj("connection failed", false);
+        leaderboard.loading = Obj("loading", false);
     }
 
     static T Script<T>() where T : Component, new() =>
         new GameObject(typeof(T).Name) { tag = "GameController" }.AddComponent<T>();
 
-    static GameObject Hidden(GameObject go)
+    static GameObject Obj(string name, bool active)
     {
-        go.SetActive(false);
+        var go = new GameObject(name);
+        go.SetActive(active);
         return go;
     }
 
-    static Text Label(string name, bool active)
-    {
-        var text = new GameObject(name).AddComponent<Text>();
-        text.gameObject.SetActive(active);
-        return text;
-    }
+    static Text Label(string name, bool active) => Obj(name, active).AddComponent<Text>();
 
     // A prefab that scrolls with the background from (x, 0).
     static GameObject Scrolling(string name, float x)
@@ -83,6 +73,4 @@ public static class SampleScene
         prefab.AddComponent<BGScroll>();
         return prefab;
     }
-
-    static AudioClip Clip(string name) => new AudioClip { name = name };
 }

@@ -1,5 +1,4 @@
-// Stand-in for the Google Mobile Ads SDK, not the SDK: there is no ad network. An ad loads at once, and
-// what a player would see prints a line.
+// Stand-in for the Google Mobile Ads SDK: no ad network; ads load at once and print what shows.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -8,7 +7,7 @@ namespace GoogleMobileAds.Api
     {
         public class Builder
         {
-            public AdRequest Build() => new AdRequest();
+            public AdRequest Build() => new();
         }
     }
 
@@ -18,15 +17,13 @@ namespace GoogleMobileAds.Api
 
     public class BannerView
     {
-        readonly AdPosition position;
         bool shown;
-
-        public BannerView(string adUnitId, AdSize size, AdPosition position) => this.position = position;
+        public BannerView(string adUnitId, AdSize size, AdPosition position) { }
 
         public void LoadAd(AdRequest request)
         {
             shown = true;
-            Console.WriteLine("ad: banner shows at the " + position.ToString().ToLower());
+            Console.WriteLine("ad: banner shows at the bottom");
         }
 
         public void Destroy()
@@ -39,7 +36,6 @@ namespace GoogleMobileAds.Api
     public class InterstitialAd
     {
         bool loaded;
-
         public InterstitialAd(string adUnitId) { }
         public void LoadAd(AdRequest request) => loaded = true;
         public bool IsLoaded() => loaded;

@@ -1,5 +1,4 @@
-// Stand-in for Google Play Games, not the SDK: there is no sign-in service. Sign-in succeeds for the
-// account named by the environment variable PLAY_GAMES_ACCOUNT and fails when it is unset.
+// Stand-in for Google Play Games: no sign-in service; the account is $PLAY_GAMES_ACCOUNT, if set.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -24,7 +23,6 @@ namespace GooglePlayGames
         public void Authenticate(Action<bool> callback)
         {
             account = Environment.GetEnvironmentVariable("PLAY_GAMES_ACCOUNT");
-            if (account == "") account = null;
             callback(authenticated);
         }
 

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine, not Unity: only the members that the game and its start call, with a
-// plain frame loop (Engine) and 2D physics, so the scripts run without the editor. Nothing is drawn.
+// Stand-in for the Unity engine: the members called, a plain frame loop (Engine) and 2D physics.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,9 +23,7 @@ public class Object
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
     {
         var copy = new GameObject(original.name + "(Clone)") { tag = original.tag, active = original.active };
-        copy.transform.position = position;
-        copy.transform.localScale = original.transform.localScale;
-        copy.transform.rotation = rotation;
+        copy.transform = new() { position = position, localScale = original.transform.localScale, rotation = rotation };
         foreach (var c in original.components)
         {
             var clone = (Component)c.MemberwiseClone();
@@ -47,9 +44,6 @@ public class Object
             g.components.ForEach(c => c.destroyed = true);
         }
     }
-
-    public static Object FindObjectOfType(Type type) =>
-        Engine.scene.Where(g => g.activeSelf).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
 }
 
 public class GameObject : Object
@@ -144,7 +138,7 @@ public struct Quaternion { }
 
 public static class Time
 {
-    public static float deltaTime => 0.02f;
+    public const float deltaTime = 0.02f;
 }
 
 public enum KeyCode { None, R }
