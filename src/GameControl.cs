@@ -67,17 +67,17 @@ public class GameControl : MonoBehaviour
         }
         if (goPanel.activeSelf)
         {
-            Vector2 targetPos = goPanel.transform.position;
-            Vector2 currentPos = new Vector2(cvs.transform.position.x, cvs.transform.position.y);
+            Vector2 currentPos = goPanel.transform.position;
+            Vector2 targetPos = new Vector2(cvs.transform.position.x, cvs.transform.position.y);
             float speed = 20;
-            goPanel.transform.position = Vector2.Lerp(targetPos, currentPos, speed * Time.deltaTime);
+            goPanel.transform.position = Vector2.Lerp(currentPos, targetPos, speed * Time.deltaTime);
         }
         if (newScorePanel.activeSelf)
         {
-            Vector2 targetPos = newScorePanel.transform.position;
-            Vector2 currentPos = new Vector2(cvs.transform.position.x, cvs.transform.position.y);
+            Vector2 currentPos = newScorePanel.transform.position;
+            Vector2 targetPos = new Vector2(cvs.transform.position.x, cvs.transform.position.y);
             float speed = 20;
-            newScorePanel.transform.position = Vector2.Lerp(targetPos, currentPos, speed * Time.deltaTime);
+            newScorePanel.transform.position = Vector2.Lerp(currentPos, targetPos, speed * Time.deltaTime);
         }
         if (!MenuControl.gameOver)
         {
