@@ -19,7 +19,7 @@ public class MenuControl : MonoBehaviour
     GameObject plane;
     public GameObject settings;
     static AudioSource audioSrc;
-    private int  randomMethod;
+    private int rockLayout;
     CircleCollider2D circle;
 
     string bannerReklamID = "YOUR_BANNER_AD_UNIT_ID";
@@ -31,7 +31,7 @@ public class MenuControl : MonoBehaviour
         RequestBanner();
 
         // This picks rock layout A or B once per scene load.
-        randomMethod = Random.Range(0, 2);
+        rockLayout = Random.Range(0, 2);
         // This needs an object tagged "Finish" that carries the music AudioSource.
         audioSrc = GameObject.FindGameObjectWithTag("Finish").GetComponent<AudioSource>();
         maxScoreTX.text = PlayerPrefs.GetInt("maxScore_458624") + " meters";
@@ -86,12 +86,11 @@ public class MenuControl : MonoBehaviour
         float startForce = 650f;
         Vector2 startLoc = new Vector2(-5.89f, -6);
         plane = Instantiate(planesPreFab[planeIndex], startLoc, transform.rotation);
-        Rigidbody2D planeRb;
-        planeRb = plane.GetComponent<Rigidbody2D>();
+        Rigidbody2D planeRb = plane.GetComponent<Rigidbody2D>();
         // The plane starts below the screen and is launched upward into view.
         planeRb.AddForce(Vector2.up * startForce);
 
-        if (randomMethod == 0)
+        if (rockLayout == 0)
         {
             Rocks.instance.ARockUpIns();
             Rocks.instance.ARockDownIns();
