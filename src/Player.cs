@@ -7,7 +7,7 @@ public class Player : MonoBehaviour
     /// </summary>
     public static Rigidbody2D rb;
     public float jumpSpeed;
-    float downSpeed;
+    float pushSpeed;
     int hitCount;
     CircleCollider2D playerCircle;
     void Awake()
@@ -18,7 +18,7 @@ public class Player : MonoBehaviour
     void Start()
     {
         jumpSpeed = 310;
-        downSpeed = 200;
+        pushSpeed = 200;
     }
 
     void Update()
@@ -54,11 +54,11 @@ public class Player : MonoBehaviour
         // and cancel.
         if (transform.position.y <= 0)
         {
-            rb.AddForce(Vector2.up * downSpeed);
+            rb.AddForce(Vector2.up * pushSpeed);
         }
         if (transform.position.y >= 0)
         {
-            rb.AddForce(Vector2.down * downSpeed);
+            rb.AddForce(Vector2.down * pushSpeed);
         }
         // On the second hit the collider turns into a trigger so the plane falls through
         // everything.
