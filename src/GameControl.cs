@@ -36,7 +36,7 @@ public class GameControl : MonoBehaviour
         maxScore = PlayerPrefs.GetInt("maxScore_458624");
         // The int overload of Random.Range excludes the upper bound, so one of scenes[0..3] is
         // shown and the array needs at least four entries.
-        scenes[(Random.Range(0, 4))].SetActive(true);
+        scenes[Random.Range(0, 4)].SetActive(true);
     }
 
    
@@ -44,7 +44,7 @@ public class GameControl : MonoBehaviour
     {
         // This spawns once per run, 10 meters before the saved best. The flag field is cleared
         // only by reloading the scene.
-        if ((maxScore - currentScore == 10) && (!flag))
+        if (maxScore - currentScore == 10 && !flag)
         {
             Vector2 flagLoc = new Vector2(16f, -3.5f);
             GameObject flagObject = Instantiate(flagPreFab, flagLoc, transform.rotation);

@@ -25,7 +25,7 @@ public class Leaderboard : MonoBehaviour
         // connectionFailed message is shown.
         Social.localUser.Authenticate(success => 
         {
-            if(success == true)
+            if(success)
             {
                 connectionFailed.SetActive(false);
                 OnAddScoreToLeaderBorad();
